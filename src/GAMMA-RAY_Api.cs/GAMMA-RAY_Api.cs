@@ -438,7 +438,7 @@ namespace GammaRay
 
                     cam.name = name;
 
-                    if (cam.name.Length > 81)
+                    if (cam.name.Length > 80)
                     {
                         cam.name = cam.name.Remove(80);
                     }
@@ -1839,7 +1839,7 @@ namespace GammaRay
                             System.IO.Directory.CreateDirectory(completeTextureDirectory);
 
                             // Textur Datei bereitsstelle falls exportscript nicht ohnehin den Ordner in eigene/temporäre Productordner kopiert
-                            tempString = completeTextureDirectory + @"\" + tempString2;
+                            tempString = Path.Combine(completeTextureDirectory, tempString2);
                             if (System.IO.File.Exists(material.FileName))
                             {
                                 System.IO.File.Copy(material.FileName, tempString, true);
@@ -1933,7 +1933,7 @@ namespace GammaRay
 
                 completeTextureDirectory += "tex";
 
-                int streamText = completeTextureDirectory.LastIndexOf('\\');
+                int streamText = completeTextureDirectory.LastIndexOfAny(new char[] { '\\', '/' });
                 textureDirectory = completeTextureDirectory.Remove(0, streamText + 1);
 
 

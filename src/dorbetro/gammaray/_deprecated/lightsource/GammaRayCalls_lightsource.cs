@@ -48,7 +48,9 @@ namespace GammaRay
          {
             public static void Color(GammaRayCalls.TGF_COLOR color)
             {
-               GammaRayCalls.DoRayMakro("Light$Color := " + color.ToString().Replace(",", "."));
+               GammaRayCalls.DoRayMakro("Light$Color.r := " + color.red.ToString().Replace(",", "."));
+               GammaRayCalls.DoRayMakro("Light$Color.g := " + color.green.ToString().Replace(",", "."));
+               GammaRayCalls.DoRayMakro("Light$Color.b := " + color.blue.ToString().Replace(",", "."));
                GammaRayCalls.DoRayMakro("Light Accept");
             }
 

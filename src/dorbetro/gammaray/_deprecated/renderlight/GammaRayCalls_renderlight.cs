@@ -12,6 +12,7 @@ namespace GammaRay
 				if (!alreadyInitialized)
 				{
 					DoRayMakro("Scene Daylight Prepare");
+					alreadyInitialized = true;
 				}
 			}
 
