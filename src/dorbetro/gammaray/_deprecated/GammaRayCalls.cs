@@ -113,7 +113,7 @@ namespace GammaRay
 			string gammarayinstallationpath = null;
 
 			key = Microsoft.Win32.Registry.LocalMachine;
-			key = key.OpenSubKey("SOFTWARE\\GAMMA", true);
+			key = key.OpenSubKey("SOFTWARE\\GAMMA", false);
 			if (key != null)
 				gammarayinstallationpath = (string)key.GetValue("VpId");
 
@@ -132,7 +132,7 @@ namespace GammaRay
 			// get VpId from registry
 			vpid = null;
 			key = Microsoft.Win32.Registry.LocalMachine;
-			key = key.OpenSubKey("SOFTWARE\\GAMMA", true);
+			key = key.OpenSubKey("SOFTWARE\\GAMMA", false);
 			if (key != null)
 				vpid = (string)key.GetValue("VpId");
 
@@ -140,7 +140,7 @@ namespace GammaRay
 			if (key != null)	// was GammaRay ever installed?
 			{
 				key = Microsoft.Win32.Registry.LocalMachine;
-				key = key.OpenSubKey("SOFTWARE\\GAMMA\\" + vpid, true);
+				key = key.OpenSubKey("SOFTWARE\\GAMMA\\" + vpid, false);
 				if (key != null)	// is GammaRay still installed?
 				{
 					// get path from registry
