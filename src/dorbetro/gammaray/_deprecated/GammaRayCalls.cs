@@ -115,7 +115,10 @@ namespace GammaRay
 			key = Microsoft.Win32.Registry.LocalMachine;
 			key = key.OpenSubKey("SOFTWARE\\GAMMA", false);
 			if (key != null)
+			{
 				gammarayinstallationpath = (string)key.GetValue("VpId");
+				key.Close();
+			}
 
 			return gammarayinstallationpath;
 		}
@@ -139,6 +142,7 @@ namespace GammaRay
 			// get InstallDirectory and InstalledVersion
 			if (key != null)	// was GammaRay ever installed?
 			{
+				key.Close();
 				key = Microsoft.Win32.Registry.LocalMachine;
 				key = key.OpenSubKey("SOFTWARE\\GAMMA\\" + vpid, false);
 				if (key != null)	// is GammaRay still installed?
@@ -149,6 +153,7 @@ namespace GammaRay
 
 					// get version
 					installedversion = (string)key.GetValue("InstalledVersion");
+					key.Close();
 					if (IntPtr.Size == 8)
 					{
 						gammaRayExe += "\\Prog_" + installedversion + "_64" + "\\Gammaray.exe";
@@ -175,6 +180,7 @@ namespace GammaRay
             ConsoleProc.StartInfo.FileName = gammaRayExe;
             ConsoleProc.StartInfo.Arguments = fileName;
             ConsoleProc.Start();
+            ConsoleProc.Dispose();
 		}
 
 		// this function delete all unused materials
