@@ -1896,7 +1896,7 @@ namespace GammaRay
 
                             parWriter.Write("TextureFilter= " + material.TextureFilter + ",\r\n");
 
-                            parWriter.Write("GammaCorr= " + material.GammaCorr + ",\r\n");
+                            parWriter.Write("GammaCorr= " + material.GammaCorrTex + ",\r\n");
 
                             parWriter.Write("GammaCorrPict= " + material.GammaCorrPict + ",\r\n");
 
