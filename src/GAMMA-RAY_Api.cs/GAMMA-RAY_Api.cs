@@ -425,6 +425,7 @@ namespace GammaRay
 
                     cam.viewPlane.min_x = cam.viewPlane.max_x = 0;
                     cam.viewPlane.min_y = cam.viewPlane.max_y = 0;
+                    cam.focalLength = 50.0; // as the default camera: 18 / 50 = 0.36
 
                     cameraPropertyArray.Add(cam);
                     currentCamera++;
