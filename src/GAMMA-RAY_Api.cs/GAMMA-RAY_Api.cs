@@ -1927,29 +1927,32 @@ namespace GammaRay
             {
                 tgfStream = new FileStream(fileName, FileMode.Create);
                 tgfWriter = new BinaryWriter(tgfStream);
+                try
+                {
+                    // Verzeichnisname der Texturen zulasten von temp/Texture speichern
+                    completeTextureDirectory = fileName;
+                    completeTextureDirectory = completeTextureDirectory.Remove(completeTextureDirectory.Length - 3);
 
-                // Verzeichnisname der Texturen zulasten von temp/Texture speichern
-                completeTextureDirectory = fileName;
-                completeTextureDirectory = completeTextureDirectory.Remove(completeTextureDirectory.Length - 3);
+                    completeTextureDirectory += "tex";
 
-                completeTextureDirectory += "tex";
-
-                int streamText = completeTextureDirectory.LastIndexOfAny(new char[] { '\\', '/' });
-                textureDirectory = completeTextureDirectory.Remove(0, streamText + 1);
-
-
-                WriteTgfFileHeader(101);
-                WriteTgfFileOrigin();
-                WriteTgfFileMaterial();
-                WriteTgfFileCameras();
-                WriteTgfFileLights();
-
-                WriteTgfFileGeometry(fileName);
+                    int streamText = completeTextureDirectory.LastIndexOfAny(new char[] { '\\', '/' });
+                    textureDirectory = completeTextureDirectory.Remove(0, streamText + 1);
 
 
-                // Schließt die stream wie es erforderlich ist
-                tgfWriter.Close();
-                tgfStream.Close();
+                    WriteTgfFileHeader(101);
+                    WriteTgfFileOrigin();
+                    WriteTgfFileMaterial();
+                    WriteTgfFileCameras();
+                    WriteTgfFileLights();
+
+                    WriteTgfFileGeometry(fileName);
+                }
+                finally
+                {
+                    // Schließt die stream wie es erforderlich ist
+                    tgfWriter.Close();
+                    tgfStream.Close();
+                }
             }
 
             // Schreibt alle Daten für die Gamma Renderer-Datei in den BinaWriter Stream
@@ -1958,16 +1961,20 @@ namespace GammaRay
                 // Öffnet den ausgewählten Dateistream
                 parStream = new FileStream(fileName, FileMode.Create);
                 parWriter = new StreamWriter(parStream, Encoding.Default);
+                try
+                {
+                    // Default Header
+                    parWriter.WriteLine("Gamma_Software_Unified_Fileformat " + "Version " + "V0501");
 
-                // Default Header
-                parWriter.WriteLine("Gamma_Software_Unified_Fileformat " + "Version " + "V0501");
-
-                // Material, Texturen evtl. müssen die Texturen Bilder vorher in .par Dateien umgewandelt werden
-                WriteParFileMaterial();
-
-                // Schließt die stream wie es erforderlich ist
-                parWriter.Close();
-                parStream.Close();
+                    // Material, Texturen evtl. müssen die Texturen Bilder vorher in .par Dateien umgewandelt werden
+                    WriteParFileMaterial();
+                }
+                finally
+                {
+                    // Schließt die stream wie es erforderlich ist
+                    parWriter.Close();
+                    parStream.Close();
+                }
             }
         };
         #endregion FileOperations
