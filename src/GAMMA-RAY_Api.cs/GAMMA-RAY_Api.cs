@@ -173,7 +173,7 @@ namespace GammaRay
                 extent.max.y = -1e+20;
                 extent.max.z = -1e+20;
 
-                verticesScaleFactor = (double)1.0;
+                verticesScaleFactor = 1.0;
 
                 tgfClass1.DoInitialize();
             }
@@ -220,14 +220,14 @@ namespace GammaRay
                 double vertexX, double vertexY, double vertexZ)
             {
                 TGF_VERTEX vertex;
-                vertex.x = vertexX * (double)nmFactor;
-                vertex.y = vertexY * (double)nmFactor;
-                vertex.z = vertexZ * (double)nmFactor;
-                vertex.nx = (double)0.0;
-                vertex.ny = (double)0.0;
-                vertex.nz = (double)0.0;
-                vertex.u = (double)0.0;
-                vertex.v = (double)0.0;
+                vertex.x = vertexX * nmFactor;
+                vertex.y = vertexY * nmFactor;
+                vertex.z = vertexZ * nmFactor;
+                vertex.nx = 0.0;
+                vertex.ny = 0.0;
+                vertex.nz = 0.0;
+                vertex.u = 0.0;
+                vertex.v = 0.0;
 
                 DoVertexAdd(vertex);
             }
@@ -237,14 +237,14 @@ namespace GammaRay
             {
                 TGF_VERTEX v;
 
-                v.x = vertex.x * (double)nmFactor;
-                v.y = vertex.y * (double)nmFactor;
-                v.z = vertex.z * (double)nmFactor;
+                v.x = vertex.x * nmFactor;
+                v.y = vertex.y * nmFactor;
+                v.z = vertex.z * nmFactor;
                 v.nx = vertex.nx;
                 v.ny = vertex.ny;
                 v.nz = vertex.nz;
-                v.u = vertex.u * (double)nmFactor;
-                v.v = vertex.v * (double)nmFactor;
+                v.u = vertex.u * nmFactor;
+                v.v = vertex.v * nmFactor;
 
                 DoVertexAdd(v);
             }
@@ -255,14 +255,14 @@ namespace GammaRay
             {
                 TGF_VERTEX vertex;
 
-                vertex.x = vertexX * (double)nmFactor;
-                vertex.y = vertexY * (double)nmFactor;
-                vertex.z = vertexZ * (double)nmFactor;
+                vertex.x = vertexX * nmFactor;
+                vertex.y = vertexY * nmFactor;
+                vertex.z = vertexZ * nmFactor;
                 vertex.nx = vertexNx;
                 vertex.ny = vertexNy;
                 vertex.nz = vertexNz;
-                vertex.u = (double)0.0;
-                vertex.v = (double)0.0;
+                vertex.u = 0.0;
+                vertex.v = 0.0;
 
                 DoVertexAdd(vertex);
             }
@@ -274,14 +274,14 @@ namespace GammaRay
             {
                 TGF_VERTEX vertex;
 
-                vertex.x = vertexX * (double)nmFactor;
-                vertex.y = vertexY * (double)nmFactor;
-                vertex.z = vertexZ * (double)nmFactor;
+                vertex.x = vertexX * nmFactor;
+                vertex.y = vertexY * nmFactor;
+                vertex.z = vertexZ * nmFactor;
                 vertex.nx = vertexNx;
                 vertex.ny = vertexNy;
                 vertex.nz = vertexNz;
-                vertex.u = vertexU * (double)nmFactor;
-                vertex.v = vertexV * (double)nmFactor;
+                vertex.u = vertexU * nmFactor;
+                vertex.v = vertexV * nmFactor;
 
                 DoVertexAdd(vertex);
             }
@@ -339,7 +339,7 @@ namespace GammaRay
             public static void SetUnitFactor(double mFactor)
             {
                 unitFactor = mFactor;
-                nmFactor = (double)(mFactor * 1000000000.0);
+                nmFactor = mFactor * 1000000000.0;
             }
 
             public static double GetUnitFactor()
@@ -455,9 +455,9 @@ namespace GammaRay
 
                     cam.position = position;
 
-                    cam.position.x *= (double)nmFactor;
-                    cam.position.y *= (double)nmFactor;
-                    cam.position.z *= (double)nmFactor;
+                    cam.position.x *= nmFactor;
+                    cam.position.y *= nmFactor;
+                    cam.position.z *= nmFactor;
                 }
 
                 public static void Viewpoint(TGF_VECTOR viewPoint)
@@ -468,9 +468,9 @@ namespace GammaRay
 
                     cam.reference = viewPoint;
 
-                    cam.reference.x *= (double)nmFactor;
-                    cam.reference.y *= (double)nmFactor;
-                    cam.reference.z *= (double)nmFactor;
+                    cam.reference.x *= nmFactor;
+                    cam.reference.y *= nmFactor;
+                    cam.reference.z *= nmFactor;
                 }
 
                 public static void UpVector(TGF_VECTOR upVector)
@@ -598,9 +598,9 @@ namespace GammaRay
 
                     light.position = position;
 
-                    light.position.x *= (double)nmFactor;
-                    light.position.y *= (double)nmFactor;
-                    light.position.z *= (double)nmFactor;
+                    light.position.x *= nmFactor;
+                    light.position.y *= nmFactor;
+                    light.position.z *= nmFactor;
                 }
 
                 public static void Direction(TGF_VECTOR direction)
@@ -611,9 +611,9 @@ namespace GammaRay
 
                     light.direction = direction;
 
-                    light.direction.x *= (double)nmFactor;
-                    light.direction.y *= (double)nmFactor;
-                    light.direction.z *= (double)nmFactor;
+                    light.direction.x *= nmFactor;
+                    light.direction.y *= nmFactor;
+                    light.direction.z *= nmFactor;
                 }
 
                 public static void TypeAmbient()
@@ -1271,7 +1271,7 @@ namespace GammaRay
 
             private static void WriteTgfFileDouble(double doubleValue)
             {
-                tgfWriter.Write((double)doubleValue);
+                tgfWriter.Write(doubleValue);
             }
 
             // Überladene Methode mit Double array
@@ -1279,7 +1279,7 @@ namespace GammaRay
             {
                 for (int i = 0; i < n; i++)
                 {
-                    tgfWriter.Write((double)doubleValues[i]);
+                    tgfWriter.Write(doubleValues[i]);
                 }
             }
 
@@ -1299,7 +1299,7 @@ namespace GammaRay
                 long endTagData = tgfStream.Position;
                 long tagSize = endTagData - startTagData;
 
-                tgfStream.Seek(startTagData - (long)(0x00000004), System.IO.SeekOrigin.Begin);
+                tgfStream.Seek(startTagData - 4, SeekOrigin.Begin);
                 WriteTgfFileUlong((int)tagSize);
                 tgfStream.Seek(endTagData, System.IO.SeekOrigin.Begin);
             }
@@ -1382,12 +1382,12 @@ namespace GammaRay
                     int type;
                     double[] args = new double[18];
 
-                    extentMin.x = extent.min.x * (double)verticesScaleFactor;
-                    extentMin.y = extent.min.y * (double)verticesScaleFactor;
-                    extentMin.z = extent.min.z * (double)verticesScaleFactor;
-                    extentMax.x = extent.max.x * (double)verticesScaleFactor;
-                    extentMax.y = extent.max.y * (double)verticesScaleFactor;
-                    extentMax.z = extent.max.z * (double)verticesScaleFactor;
+                    extentMin.x = extent.min.x * verticesScaleFactor;
+                    extentMin.y = extent.min.y * verticesScaleFactor;
+                    extentMin.z = extent.min.z * verticesScaleFactor;
+                    extentMax.x = extent.max.x * verticesScaleFactor;
+                    extentMax.y = extent.max.y * verticesScaleFactor;
+                    extentMax.z = extent.max.z * verticesScaleFactor;
 
                     name = "GR_CAMERA";
                     type = (int)CAMERA_TYPE.TGF_CAMERA_PERSPECTIVE;
@@ -1468,9 +1468,9 @@ namespace GammaRay
                     arg1args[4] = light.direction.y;
                     arg1args[5] = light.direction.z;
 
-                    arg2args[0] = (float)light.color.red;
-                    arg2args[1] = (float)light.color.green;
-                    arg2args[2] = (float)light.color.blue;
+                    arg2args[0] = light.color.red;
+                    arg2args[1] = light.color.green;
+                    arg2args[2] = light.color.blue;
 
                     arg3args[0] = light.attenuation;
                     arg3args[1] = light.cone;

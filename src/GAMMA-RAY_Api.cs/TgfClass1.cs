@@ -113,7 +113,7 @@ namespace GammaRay
 
             // Groesse des Tags nachtragen
             long endTagData = tgfStream.Position;
-            tgfStream.Seek(startTagData - (long)(0x00000004), SeekOrigin.Begin);
+            tgfStream.Seek(startTagData - 4, SeekOrigin.Begin);
             tgfWriter.Write((uint)(endTagData - startTagData));
             tgfWriter.Close();
         }
