@@ -1241,8 +1241,7 @@ namespace GammaRay
 
             private static void WriteTgfFileString(string str)
             {
-                byte[] temp = System.Text.Encoding.Default.GetBytes(str);
-                tgfWriter.Write(temp);
+                tgfWriter.Write(Encoding.Default.GetBytes(str));
                 tgfWriter.Write((byte)0x00);
             }
 
@@ -1336,12 +1335,7 @@ namespace GammaRay
                 {
                     foreach (Cameras.CameraProperties cam in cameraPropertyArray)
                     {
-                        String name;
-                        int type;
                         double[] args = new double[18];
-
-                        name = cam.name;
-                        type = cam.type;
 
                         args[0] = cam.position.x;
                         args[1] = cam.position.y;
@@ -1367,8 +1361,8 @@ namespace GammaRay
                         args[17] = cam.clipBack;
 
                         WriteTgfFileTagStart(TGF_CAMERA_TAG);
-                        WriteTgfFileString(name);
-                        WriteTgfFileUshort(type);
+                        WriteTgfFileString(cam.name);
+                        WriteTgfFileUshort(cam.type);
                         WriteTgfFileDouble(args, 18);
                         WriteTgfFileTagEnd();
                     }
@@ -1449,16 +1443,12 @@ namespace GammaRay
             {
                 foreach (Lights.LightProperties light in lightPropertyArray)
                 {
-                    String name;
                     char shadowOn;
-                    int type;
                     double[] arg1args = new double[6];
                     double[] arg2args = new double[3];
                     double[] arg3args = new double[3];
 
 
-                    name = light.name;
-                    type = light.type;
                     shadowOn = (char)1;
 
                     arg1args[0] = light.position.x;
@@ -1477,8 +1467,8 @@ namespace GammaRay
                     arg3args[2] = light.spot;
 
                     WriteTgfFileTagStart(TGF_LIGHT_TAG);
-                    WriteTgfFileString(name);
-                    WriteTgfFileUshort(type);
+                    WriteTgfFileString(light.name);
+                    WriteTgfFileUshort(light.type);
                     WriteTgfFileChar(shadowOn);
                     WriteTgfFileDouble(arg1args, 6);
                     WriteTgfFileFloat(arg2args, 3);
@@ -1491,20 +1481,17 @@ namespace GammaRay
 
             private static void WriteTgfFileMaterial()
             {
-                int index;
                 double[] arg1args = new double[3];
 
                 foreach (Materials.MaterialProperties material in materialPropertyArray)
                 {
-                    index = material.materialIndex;
-
                     arg1args[0] = material.SurfaceColor.red;
                     arg1args[1] = material.SurfaceColor.green;
                     arg1args[2] = material.SurfaceColor.blue;
 
                     WriteTgfFileTagStart(TGF_MATERIAL_TAG);
                     WriteTgfFileString(material.RtrSurfaceClass);
-                    WriteTgfFileUlong(index);
+                    WriteTgfFileUlong(material.materialIndex);
                     WriteTgfFileFloat(arg1args, 3);
                     WriteTgfFileTagEnd();
                 }

@@ -11,7 +11,7 @@ namespace GammaRay
 		public GammaRayCalls() 
 		{
 			// We need to set the culture explicitly so that RAY doesn't throw a fit when it sees a comma instead of a point.
-			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;; // could also be InstalledUICulture, but that's only really used for resources
+			Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture; // could also be InstalledUICulture, but that's only really used for resources
 		}
 
 		private static GammaRayDllClass1 gammaRayDllClass1 = new GammaRayDllClass1();
@@ -112,8 +112,7 @@ namespace GammaRay
 			RegistryKey key;
 			string gammarayinstallationpath = null;
 
-			key = Microsoft.Win32.Registry.LocalMachine;
-			key = key.OpenSubKey("SOFTWARE\\GAMMA", false);
+			key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\GAMMA", false);
 			if (key != null)
 			{
 				gammarayinstallationpath = (string)key.GetValue("VpId");
@@ -128,14 +127,12 @@ namespace GammaRay
 		public static bool SearchForGammaRay()
 		{
 			RegistryKey key;
-			string directory;
 			string vpid;
 			string installedversion;
 
 			// get VpId from registry
 			vpid = null;
-			key = Microsoft.Win32.Registry.LocalMachine;
-			key = key.OpenSubKey("SOFTWARE\\GAMMA", false);
+			key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\GAMMA", false);
 			if (key != null)
 				vpid = (string)key.GetValue("VpId");
 
@@ -143,13 +140,11 @@ namespace GammaRay
 			if (key != null)	// was GammaRay ever installed?
 			{
 				key.Close();
-				key = Microsoft.Win32.Registry.LocalMachine;
-				key = key.OpenSubKey("SOFTWARE\\GAMMA\\" + vpid, false);
+				key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\GAMMA\\" + vpid, false);
 				if (key != null)	// is GammaRay still installed?
 				{
 					// get path from registry
-					directory = (string)key.GetValue("InstallDirectory");
-					gammaRayExe = directory;
+					gammaRayExe = (string)key.GetValue("InstallDirectory");
 
 					// get version
 					installedversion = (string)key.GetValue("InstalledVersion");
