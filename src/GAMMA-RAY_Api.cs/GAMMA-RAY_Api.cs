@@ -717,12 +717,12 @@ namespace GammaRay
 
                 checkName(ref material.RtrSurfaceClass);
 
-                foreach (TGF_MATERIAL tgfMaterialArrayDummy in tgfMaterialArray)
+                foreach (TGF_MATERIAL tgfMaterial in tgfMaterialArray)
                 {
-                    if ((tgfMaterialArrayDummy.materialName != null) && (tgfMaterialArrayDummy.materialName.CompareTo(material.RtrSurfaceClass) == 0))
+                    if ((tgfMaterial.materialName != null) && (tgfMaterial.materialName.CompareTo(material.RtrSurfaceClass) == 0))
                     {
                         material.materialIndex =
-                            tgfMaterialArrayDummy.materialIndex;
+                            tgfMaterial.materialIndex;
                         materialPropertyArray.Remove(material);
                         currentMaterial--;
                         return;
@@ -737,9 +737,9 @@ namespace GammaRay
 
             public static bool AlreadyExists(String materialName)
             {
-                foreach (TGF_MATERIAL tgfMaterialArrayDummy in tgfMaterialArray)
+                foreach (TGF_MATERIAL tgfMaterial in tgfMaterialArray)
                 {
-                    if ((tgfMaterialArrayDummy.materialName != null) && (tgfMaterialArrayDummy.materialName.CompareTo(materialName) == 0))
+                    if ((tgfMaterial.materialName != null) && (tgfMaterial.materialName.CompareTo(materialName) == 0))
                     {
                         return true;
                     }
@@ -757,13 +757,13 @@ namespace GammaRay
                     return previousMaterialIndex;
                 }
 
-                foreach (MaterialProperties matDummy in materialPropertyArray)
+                foreach (MaterialProperties material in materialPropertyArray)
                 {
-                    if (name.CompareTo(matDummy.RtrSurfaceClass) == 0)
+                    if (name.CompareTo(material.RtrSurfaceClass) == 0)
                     {
-                        previousMaterialIndex = matDummy.materialIndex;
+                        previousMaterialIndex = material.materialIndex;
                         previousMaterialName = name;
-                        return matDummy.materialIndex;
+                        return material.materialIndex;
                     }
                 }
 
@@ -1444,35 +1444,35 @@ namespace GammaRay
                 foreach (Lights.LightProperties light in lightPropertyArray)
                 {
                     char shadowOn;
-                    double[] arg1args = new double[6];
-                    double[] arg2args = new double[3];
-                    double[] arg3args = new double[3];
+                    double[] positionAndDirection = new double[6];
+                    double[] color = new double[3];
+                    double[] attenuationConeSpot = new double[3];
 
 
                     shadowOn = (char)1;
 
-                    arg1args[0] = light.position.x;
-                    arg1args[1] = light.position.y;
-                    arg1args[2] = light.position.z;
-                    arg1args[3] = light.direction.x;
-                    arg1args[4] = light.direction.y;
-                    arg1args[5] = light.direction.z;
+                    positionAndDirection[0] = light.position.x;
+                    positionAndDirection[1] = light.position.y;
+                    positionAndDirection[2] = light.position.z;
+                    positionAndDirection[3] = light.direction.x;
+                    positionAndDirection[4] = light.direction.y;
+                    positionAndDirection[5] = light.direction.z;
 
-                    arg2args[0] = light.color.red;
-                    arg2args[1] = light.color.green;
-                    arg2args[2] = light.color.blue;
+                    color[0] = light.color.red;
+                    color[1] = light.color.green;
+                    color[2] = light.color.blue;
 
-                    arg3args[0] = light.attenuation;
-                    arg3args[1] = light.cone;
-                    arg3args[2] = light.spot;
+                    attenuationConeSpot[0] = light.attenuation;
+                    attenuationConeSpot[1] = light.cone;
+                    attenuationConeSpot[2] = light.spot;
 
                     WriteTgfFileTagStart(TGF_LIGHT_TAG);
                     WriteTgfFileString(light.name);
                     WriteTgfFileUshort(light.type);
                     WriteTgfFileChar(shadowOn);
-                    WriteTgfFileDouble(arg1args, 6);
-                    WriteTgfFileFloat(arg2args, 3);
-                    WriteTgfFileDouble(arg3args, 3);
+                    WriteTgfFileDouble(positionAndDirection, 6);
+                    WriteTgfFileFloat(color, 3);
+                    WriteTgfFileDouble(attenuationConeSpot, 3);
                     WriteTgfFileUlong(TGF_LIGHT_EXTENSION_SHADOW_ON);
                     WriteTgfFileChar(light.shadowOn);
                     WriteTgfFileTagEnd();
@@ -1481,18 +1481,18 @@ namespace GammaRay
 
             private static void WriteTgfFileMaterial()
             {
-                double[] arg1args = new double[3];
+                double[] surfaceColor = new double[3];
 
                 foreach (Materials.MaterialProperties material in materialPropertyArray)
                 {
-                    arg1args[0] = material.SurfaceColor.red;
-                    arg1args[1] = material.SurfaceColor.green;
-                    arg1args[2] = material.SurfaceColor.blue;
+                    surfaceColor[0] = material.SurfaceColor.red;
+                    surfaceColor[1] = material.SurfaceColor.green;
+                    surfaceColor[2] = material.SurfaceColor.blue;
 
                     WriteTgfFileTagStart(TGF_MATERIAL_TAG);
                     WriteTgfFileString(material.RtrSurfaceClass);
                     WriteTgfFileUlong(material.materialIndex);
-                    WriteTgfFileFloat(arg1args, 3);
+                    WriteTgfFileFloat(surfaceColor, 3);
                     WriteTgfFileTagEnd();
                 }
             }
@@ -1504,7 +1504,7 @@ namespace GammaRay
 
                 foreach (Materials.MaterialProperties material in materialPropertyArray)
                 {
-                        String tempString, tempString2;
+                        String tempString, textureFileName;
 
                         // OneMaterialPacket, wird komplett mit "name = [" begonnen und mit ",\r\n" abgeschlossen 
                         tempString = "RtrSurfaceClass \"" + material.RtrSurfaceClass + "\" = [\r\n";
@@ -1548,9 +1548,9 @@ namespace GammaRay
 
                         parWriter.Write(tempString);
 
-                        int reflectMaterial;
-                        reflectMaterial = material.ReflectUseFresnel ? 1 : 0;
-                        tempString = "ReflectUseFresnel= " + reflectMaterial + ",\r\n";
+                        int value;
+                        value = material.ReflectUseFresnel ? 1 : 0;
+                        tempString = "ReflectUseFresnel= " + value + ",\r\n";
 
                         parWriter.Write(tempString);
 
@@ -1606,45 +1606,44 @@ namespace GammaRay
 
                         parWriter.Write(tempString);
 
-                        int castShadow;
-                        castShadow = material.CastShadow ? 1 : 0;
-                        tempString = "CastShadow= " + castShadow + ",\r\n";
+                        value = material.CastShadow ? 1 : 0;
+                        tempString = "CastShadow= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.GetShadow ? 1 : 0;
-                        tempString = "GetShadow= " + castShadow + ",\r\n";
+                        value = material.GetShadow ? 1 : 0;
+                        tempString = "GetShadow= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.PhantomShadow ? 1 : 0;
-                        tempString = "PhantomShadow= " + castShadow + ",\r\n";
+                        value = material.PhantomShadow ? 1 : 0;
+                        tempString = "PhantomShadow= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.PhantomMirror ? 1 : 0;
-                        tempString = "PhantomMirror= " + castShadow + ",\r\n";
+                        value = material.PhantomMirror ? 1 : 0;
+                        tempString = "PhantomMirror= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadActive ? 1 : 0;
-                        tempString = "RadActive= " + castShadow + ",\r\n";
+                        value = material.RadActive ? 1 : 0;
+                        tempString = "RadActive= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadGetLight ? 1 : 0;
-                        tempString = "RadGetLight= " + castShadow + ",\r\n";
+                        value = material.RadGetLight ? 1 : 0;
+                        tempString = "RadGetLight= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadGreyscale ? 1 : 0;
-                        tempString = "RadGreyscale= " + castShadow + ",\r\n";
+                        value = material.RadGreyscale ? 1 : 0;
+                        tempString = "RadGreyscale= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadSendGreyscale ? 1 : 0;
-                        tempString = "RadSendGreyscale= " + castShadow + ",\r\n";
+                        value = material.RadSendGreyscale ? 1 : 0;
+                        tempString = "RadSendGreyscale= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadFilter ? 1 : 0;
-                        tempString = "RadFilter= " + castShadow + ",\r\n";
+                        value = material.RadFilter ? 1 : 0;
+                        tempString = "RadFilter= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadUseGlobal ? 1 : 0;
-                        tempString = "RadUseGlobal= " + castShadow + ",\r\n";
+                        value = material.RadUseGlobal ? 1 : 0;
+                        tempString = "RadUseGlobal= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
                         tempString = "RadEmission= [r= " + material.RadEmission.red
@@ -1668,8 +1667,8 @@ namespace GammaRay
 
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadSinglePlaneUseGlobal ? 1 : 0;
-                        tempString = "RadSinglePlaneUseGlobal= " + castShadow + ",\r\n";
+                        value = material.RadSinglePlaneUseGlobal ? 1 : 0;
+                        tempString = "RadSinglePlaneUseGlobal= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
                         tempString = "RadSinglePlaneRes= " + material.RadSinglePlaneRes + ",\r\n";
@@ -1680,16 +1679,16 @@ namespace GammaRay
 
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadSinglePlaneHemicube ? 1 : 0;
-                        tempString = "RadSinglePlaneHemicube= " + castShadow + ",\r\n";
+                        value = material.RadSinglePlaneHemicube ? 1 : 0;
+                        tempString = "RadSinglePlaneHemicube= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadUseTexture ? 1 : 0;
-                        tempString = "RadUseTexture= " + castShadow + ",\r\n";
+                        value = material.RadUseTexture ? 1 : 0;
+                        tempString = "RadUseTexture= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.RadUseGlobalInterpol ? 1 : 0;
-                        tempString = "RadUseGlobalInterpol= " + castShadow + ",\r\n";
+                        value = material.RadUseGlobalInterpol ? 1 : 0;
+                        tempString = "RadUseGlobalInterpol= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
                         tempString = "RadInterpolGlob= " + material.RadInterpolGlob + ",\r\n";
@@ -1736,20 +1735,20 @@ namespace GammaRay
 
                         parWriter.Write(tempString);
 
-                        castShadow = material.DaylightWindow ? 1 : 0;
-                        tempString = "DaylightWindow= " + castShadow + ",\r\n";
+                        value = material.DaylightWindow ? 1 : 0;
+                        tempString = "DaylightWindow= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.DaylightWindowUseGlobal ? 1 : 0;
-                        tempString = "DaylightWindowUseGlobal= " + castShadow + ",\r\n";
+                        value = material.DaylightWindowUseGlobal ? 1 : 0;
+                        tempString = "DaylightWindowUseGlobal= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.DaylightResWindow ? 1 : 0;
-                        tempString = "DaylightResWindow= " + castShadow + ",\r\n";
+                        value = material.DaylightResWindow ? 1 : 0;
+                        tempString = "DaylightResWindow= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.DaylightReduceHemisphere ? 1 : 0;
-                        tempString = "DaylightReduceHemisphere= " + castShadow + ",\r\n";
+                        value = material.DaylightReduceHemisphere ? 1 : 0;
+                        tempString = "DaylightReduceHemisphere= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
                         tempString = "DaylightReduceHemisphereFac= " + material.DaylightReduceHemisphereFac + ",\r\n";
@@ -1760,8 +1759,8 @@ namespace GammaRay
 
                         parWriter.Write(tempString);
 
-                        castShadow = material.TestCollision ? 1 : 0;
-                        tempString = "TestCollision= " + castShadow + ",\r\n";
+                        value = material.TestCollision ? 1 : 0;
+                        tempString = "TestCollision= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
                         tempString = "HybridRenderer= " + material.HybridRenderer + ",\r\n";
@@ -1772,28 +1771,28 @@ namespace GammaRay
 
                         parWriter.Write(tempString);
 
-                        castShadow = material.TraceAntiAlias ? 1 : 0;
-                        tempString = "TraceAntiAlias= " + castShadow + ",\r\n";
+                        value = material.TraceAntiAlias ? 1 : 0;
+                        tempString = "TraceAntiAlias= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
                         tempString = "TraceAntiAliasEnlarge= " + material.TraceAntiAliasEnlarge + ",\r\n";
 
                         parWriter.Write(tempString);
 
-                        castShadow = material.ReflAntiAlias ? 1 : 0;
-                        tempString = "ReflAntiAlias= " + castShadow + ",\r\n";
+                        value = material.ReflAntiAlias ? 1 : 0;
+                        tempString = "ReflAntiAlias= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
-                        castShadow = material.TransAntiAlias ? 1 : 0;
-                        tempString = "TransAntiAlias= " + castShadow + ",\r\n";
+                        value = material.TransAntiAlias ? 1 : 0;
+                        tempString = "TransAntiAlias= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
                         tempString = "BumpScale= " + material.BumpScale + ",\r\n";
 
                         parWriter.Write(tempString);
 
-                        castShadow = material.BumpSync ? 1 : 0;
-                        tempString = "BumpSync= " + castShadow + ",\r\n";
+                        value = material.BumpSync ? 1 : 0;
+                        tempString = "BumpSync= " + value + ",\r\n";
                         parWriter.Write(tempString);
 
                         tempString = "PreviewType= " + material.PreviewType + ",\r\n";
@@ -1813,27 +1812,27 @@ namespace GammaRay
 
                             parWriter.Write(tempString);
 
-                            tempString2 = material.FileName;
+                            textureFileName = material.FileName;
                             // Falls bereits vorhandener Pfad, z.B. AutoCAD z.B. c:\textur\such\ziegel.jpg
-                            int v = tempString2.LastIndexOf('/');
-                            if (v == -1)
+                            int separator = textureFileName.LastIndexOf('/');
+                            if (separator == -1)
                             {
-                                v = tempString2.LastIndexOf('\\');
+                                separator = textureFileName.LastIndexOf('\\');
                             }
                             // Behalten nur den Dateinamen ohne Pfad
-                            tempString2 = tempString2.Remove(0, v + 1);
+                            textureFileName = textureFileName.Remove(0, separator + 1);
 
                             // src Directory erstellen falls nicht schon da ist
                             System.IO.Directory.CreateDirectory(completeTextureDirectory);
 
                             // Textur Datei bereitsstelle falls exportscript nicht ohnehin den Ordner in eigene/temporäre Productordner kopiert
-                            tempString = Path.Combine(completeTextureDirectory, tempString2);
+                            tempString = Path.Combine(completeTextureDirectory, textureFileName);
                             if (System.IO.File.Exists(material.FileName))
                             {
                                 System.IO.File.Copy(material.FileName, tempString, true);
                             }
                             // GAMMA: jedoch keine abs. Dateipfade, sondern nur relative eingeben
-                            tempString = @".\" + textureDirectory + @"\" + tempString2;
+                            tempString = @".\" + textureDirectory + @"\" + textureFileName;
 
                             tempString = "FileName= \"" + tempString + "\",\r\n";
 
@@ -1842,9 +1841,8 @@ namespace GammaRay
                             parWriter.Write("AlphaName= \"" + material.AlphaName
                                + "\",\r\n");
 
-                            int bsColorOn;
-                            bsColorOn = material.BlueScreenOn ? 1 : 0;
-                            parWriter.Write("BlueScreenOn= " + bsColorOn + ",\r\n");
+                            value = material.BlueScreenOn ? 1 : 0;
+                            parWriter.Write("BlueScreenOn= " + value + ",\r\n");
 
                             parWriter.Write("BlueScreenColor= [r= " + material.BlueScreenColor.red
                                 + ", g= " + material.BlueScreenColor.green + ", b= " + material.BlueScreenColor.blue + "],\r\n");
@@ -1861,26 +1859,26 @@ namespace GammaRay
 
                             parWriter.Write("Rotation= " + material.Rotation + ",\r\n");
 
-                            bsColorOn = material.Mirror ? 1 : 0;
-                            parWriter.Write("Mirror= " + bsColorOn + ",\r\n");
+                            value = material.Mirror ? 1 : 0;
+                            parWriter.Write("Mirror= " + value + ",\r\n");
 
-                            bsColorOn = material.UAlternate ? 1 : 0;
-                            parWriter.Write("UAlternate= " + bsColorOn + ",\r\n");
+                            value = material.UAlternate ? 1 : 0;
+                            parWriter.Write("UAlternate= " + value + ",\r\n");
 
-                            bsColorOn = material.VAlternate ? 1 : 0;
-                            parWriter.Write("VAlternate= " + bsColorOn + ",\r\n");
+                            value = material.VAlternate ? 1 : 0;
+                            parWriter.Write("VAlternate= " + value + ",\r\n");
 
-                            bsColorOn = material.UMultiple ? 1 : 0;
-                            parWriter.Write("UMultiple= " + bsColorOn + ",\r\n");
+                            value = material.UMultiple ? 1 : 0;
+                            parWriter.Write("UMultiple= " + value + ",\r\n");
 
-                            bsColorOn = material.VMultiple ? 1 : 0;
-                            parWriter.Write("VMultiple= " + bsColorOn + ",\r\n");
+                            value = material.VMultiple ? 1 : 0;
+                            parWriter.Write("VMultiple= " + value + ",\r\n");
 
-                            bsColorOn = material.AutoNorm ? 1 : 0;
-                            parWriter.Write("AutoNorm= " + bsColorOn + ",\r\n");
+                            value = material.AutoNorm ? 1 : 0;
+                            parWriter.Write("AutoNorm= " + value + ",\r\n");
 
-                            bsColorOn = material.Texture3D ? 1 : 0;
-                            parWriter.Write("Texture3D= " + bsColorOn + ",\r\n");
+                            value = material.Texture3D ? 1 : 0;
+                            parWriter.Write("Texture3D= " + value + ",\r\n");
 
                             parWriter.Write("TextureFilter= " + material.TextureFilter + ",\r\n");
 
@@ -1922,8 +1920,8 @@ namespace GammaRay
 
                     completeTextureDirectory += "tex";
 
-                    int streamText = completeTextureDirectory.LastIndexOfAny(new char[] { '\\', '/' });
-                    textureDirectory = completeTextureDirectory.Remove(0, streamText + 1);
+                    int separator = completeTextureDirectory.LastIndexOfAny(new char[] { '\\', '/' });
+                    textureDirectory = completeTextureDirectory.Remove(0, separator + 1);
 
 
                     WriteTgfFileHeader(101);
