@@ -110,16 +110,16 @@ namespace GammaRay
 		public static string GetVpId()
 		{
 			RegistryKey key;
-			string gammarayinstallationpath = null;
+			string vpId = null;
 
 			key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\GAMMA", false);
 			if (key != null)
 			{
-				gammarayinstallationpath = (string)key.GetValue("VpId");
+				vpId = (string)key.GetValue("VpId");
 				key.Close();
 			}
 
-			return gammarayinstallationpath;
+			return vpId;
 		}
 
 		// this function reads the Registry for the Directory and Version of GammaRay
@@ -171,11 +171,11 @@ namespace GammaRay
 		public static void StartGammaRay( string fileName)
 		{
 			//Start GammaRay.exe
-            System.Diagnostics.Process ConsoleProc = new System.Diagnostics.Process();
-            ConsoleProc.StartInfo.FileName = gammaRayExe;
-            ConsoleProc.StartInfo.Arguments = fileName;
-            ConsoleProc.Start();
-            ConsoleProc.Dispose();
+            Process gammaRayProcess = new Process();
+            gammaRayProcess.StartInfo.FileName = gammaRayExe;
+            gammaRayProcess.StartInfo.Arguments = fileName;
+            gammaRayProcess.Start();
+            gammaRayProcess.Dispose();
 		}
 
 		// this function delete all unused materials
